@@ -1,0 +1,2 @@
+CREATE TABLE DeviceObjects (DeviceId VARCHAR(64), ObjectName VARCHAR(64), ObjectType VARCHAR(64));
+CREATE TABLE Areas (AreaId VARCHAR(64) PRIMARY KEY, Counter INTEGER);
