@@ -82,7 +82,7 @@ namespace Stubs {
           }
           new Thread(() => Serve(client)) { IsBackground = true }.Start();
         }
-      } catch (SocketException) {
+      } catch (Exception e) when (e is SocketException || e is InvalidOperationException) {
         // The listener was stopped.
       }
     }
