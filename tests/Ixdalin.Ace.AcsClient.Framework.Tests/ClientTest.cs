@@ -7,7 +7,7 @@ using Stubs;
 
 namespace Ixdalin.Ace.AcsClient.Framework.Tests {
   /// <summary>
-  /// Starts the stand-in master (MAC1, area Lobby within Building, input IN1) on a free port, makes
+  /// Starts the stand-in master (MAC1, area Desk within Lobby within Building, input IN1) on a free port, makes
   /// a temporary SQLite3 database from Schema.sql, and initializes an AcsClient against both.
   /// </summary>
   public abstract class ClientTest : IDisposable
@@ -20,7 +20,7 @@ namespace Ixdalin.Ace.AcsClient.Framework.Tests {
 
     protected ClientTest()
     {
-      Master = new MasterController("MAC1", new Dictionary<string, string> { ["Lobby"] = "Building" }, new[] { "IN1" }, Log);
+      Master = new MasterController("MAC1", new Dictionary<string, string> { ["Desk"] = "Lobby", ["Lobby"] = "Building" }, new[] { "IN1" }, Log);
       port = Master.Start(0);
       string schema = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Database", "Schema.sql"));
       foreach (string statement in schema.Split(';').Where(statement => statement.Trim().Length > 0)) {
