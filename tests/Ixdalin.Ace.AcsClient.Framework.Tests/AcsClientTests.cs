@@ -1,19 +1,11 @@
 using System.Net;
 using System.Net.Sockets;
 using Ixdalin.Ace.AcsClient.Framework.Exceptions;
-using Ixdalin.Ace.AcsClient.Framework.Responses;
 using Xunit;
 
 namespace Ixdalin.Ace.AcsClient.Framework.Tests {
   public class AcsClientTests : ClientTest
   {
-    static void AssertFails(AcsClientErrorCode errorCode, AcsCommandResponse response)
-    {
-      Assert.False(response.Success);
-      Assert.Equal((int)errorCode, response.ErrorCode);
-      Assert.Equal(errorCode.GetMessage(), response.ErrorMessage);
-    }
-
     static void AssertInitializeFails(AcsClientErrorCode errorCode, AcsClientOptions options)
     {
       using (var client = new AcsClient()) {

@@ -46,8 +46,7 @@ namespace Ixdalin.Ace.AcsClient.Framework.Tests {
       Assert.Equal("Building", PersonArea("P2"));
       Assert.Equal(2, Counter("Building"));
 
-      var response = Client.SetAllPersonsArea(new AreaContext { AreaId = "Building" });
-      Assert.Equal((int)AcsClientErrorCode.CommandFailedParametersInvalid, response.ErrorCode);
+      AssertFails(AcsClientErrorCode.CommandFailedParametersInvalid, Client.SetAllPersonsArea(new AreaContext { AreaId = "Building" }));
     }
 
     [Fact]

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.IO;
 using System.Linq;
+using Ixdalin.Ace.AcsClient.Framework.Exceptions;
+using Ixdalin.Ace.AcsClient.Framework.Responses;
 using Stubs;
+using Xunit;
 
 namespace Ixdalin.Ace.AcsClient.Framework.Tests {
   /// <summary>
@@ -51,6 +54,13 @@ namespace Ixdalin.Ace.AcsClient.Framework.Tests {
         }
         command.ExecuteNonQuery();
       }
+    }
+
+    protected static void AssertFails(AcsClientErrorCode errorCode, AcsCommandResponse response)
+    {
+      Assert.False(response.Success);
+      Assert.Equal((int)errorCode, response.ErrorCode);
+      Assert.Equal(errorCode.GetMessage(), response.ErrorMessage);
     }
 
     /// <summary>

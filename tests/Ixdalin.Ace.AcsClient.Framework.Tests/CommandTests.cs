@@ -131,9 +131,7 @@ namespace Ixdalin.Ace.AcsClient.Framework.Tests {
         var options = Options();
         options.MacId = "MAC2";
         client.Initialize(options);
-        var response = client.SwitchMac();
-        Assert.Equal((int)AcsClientErrorCode.CommandFailedMacOffline, response.ErrorCode);
-        Assert.Equal(AcsClientErrorCode.CommandFailedMacOffline.GetMessage(), response.ErrorMessage);
+        AssertFails(AcsClientErrorCode.CommandFailedMacOffline, client.SwitchMac());
         Assert.Equal(MacState.Offline, client.GetMacState().Result.State);
       }
     }
@@ -141,19 +139,15 @@ namespace Ixdalin.Ace.AcsClient.Framework.Tests {
     [Fact]
     public void ParameterTypeNoneIsInvalid()
     {
-      var response = Client.SetDoorParameter(new SetDoorParameterContext { DeviceId = "D1" });
-      Assert.False(response.Success);
-      Assert.Equal((int)AcsClientErrorCode.CommandFailedParametersInvalid, response.ErrorCode);
+      AssertFails(AcsClientErrorCode.CommandFailedParametersInvalid,
+                  Client.SetDoorParameter(new SetDoorParameterContext { DeviceId = "D1" }));
     }
 
     [Fact]
     public void AStoppedMasterIsUnreachable()
     {
       Master.Dispose();
-      var response = Client.ColdStartAmc(new DeviceContext { DeviceId = "AMC1" });
-      Assert.False(response.Success);
-      Assert.Equal((int)AcsClientErrorCode.MasterUnreachable, response.ErrorCode);
-      Assert.Equal(AcsClientErrorCode.MasterUnreachable.GetMessage(), response.ErrorMessage);
+      AssertFails(AcsClientErrorCode.MasterUnreachable, Client.ColdStartAmc(new DeviceContext { DeviceId = "AMC1" }));
     }
   }
 }
