@@ -135,12 +135,11 @@ namespace Stubs {
           outputs[id] = Field(fields, 2) == bool.TrueString;
           break;
         case "GetDigitalOutput":
-          return "OK\t" + (outputs.TryGetValue(id, out bool high) && high);
+          return "OK\t" + outputs.GetValueOrDefault(id);
         case "GetDigitalInput":
           return "OK\t" + inputs.Contains(id);
         case "GetDeviceStatus":
-          outputs.TryGetValue(id, out bool output);
-          return $"OK\tOnline Output={output} LastRequest={lastRequest ?? "None"}";
+          return $"OK\tOnline Output={outputs.GetValueOrDefault(id)} LastRequest={lastRequest ?? "None"}";
         case "SetPersonArea":
           personAreas[(id, parking)] = Field(fields, 2);
           break;
